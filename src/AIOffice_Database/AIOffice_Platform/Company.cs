@@ -35,6 +35,8 @@ public partial class Company
 
     public virtual ICollection<CompanyDepartment> CompanyDepartment { get; set; } = new List<CompanyDepartment>();
 
+    public virtual ICollection<CompanyInvitation> CompanyInvitation { get; set; } = new List<CompanyInvitation>();
+
     public virtual ICollection<CompanyMember> CompanyMember { get; set; } = new List<CompanyMember>();
 
     public virtual ICollection<CompanyRole> CompanyRole { get; set; } = new List<CompanyRole>();

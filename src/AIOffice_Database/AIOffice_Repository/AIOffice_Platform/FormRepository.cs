@@ -1,6 +1,4 @@
 using AIOffice_Database.AIOffice_Auth;
-using AIOffice_Database.Class;
-using AIOffice_Database.Interface;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Identity.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
