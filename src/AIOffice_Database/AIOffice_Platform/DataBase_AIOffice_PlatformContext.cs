@@ -24,8 +24,8 @@ namespace AIOffice_Database.AIOffice_Platform
         public virtual DbSet<ChatRoomPhoto> ChatRoomPhoto { get; set; }
         public virtual DbSet<Company> Company { get; set; }
         public virtual DbSet<CompanyAccounts> CompanyAccounts { get; set; }
-        public virtual DbSet<CompanyInvitation> CompanyInvitation { get; set; }
         public virtual DbSet<CompanyDepartment> CompanyDepartment { get; set; }
+        public virtual DbSet<CompanyInvitation> CompanyInvitation { get; set; }
         public virtual DbSet<CompanyMember> CompanyMember { get; set; }
         public virtual DbSet<CompanyPermission> CompanyPermission { get; set; }
         public virtual DbSet<CompanyPermissionCategory> CompanyPermissionCategory { get; set; }
