@@ -21,14 +21,20 @@ public class JWTAuthAttributeTests(DatabaseFixture db)
         Base64UrlEncoder.Encode("""{"alg":"HS256","typ":"JWT"}""") + "." +
         Base64UrlEncoder.Encode($$"""{"UserId":"{{userId}}","exp":{{expires.ToUnixTimeSeconds()}}}""") + ".signature";
 
-    /// <summary>Runs the filter as MVC does, with the request services from AddDBDI; the status code it sets, or null where it lets the request through.</summary>
-    private async Task<int?> Authorize(string? permission, string? authorization, string? companyId, params object[] endpointMetadata)
+    /// <summary>A request's filter context, with the request services from AddDBDI.</summary>
+    private AuthorizationFilterContext Request(string? authorization, string? companyId, params object[] endpointMetadata)
     {
         var http = new DefaultHttpContext { RequestServices = db.Services.CreateScope().ServiceProvider };
         if (authorization != null) http.Request.Headers.Authorization = authorization;
         if (companyId != null) http.Request.QueryString = QueryString.Create("CompanyId", companyId);
-        var context = new AuthorizationFilterContext(
+        return new AuthorizationFilterContext(
             new ActionContext(http, new RouteData(), new ActionDescriptor { EndpointMetadata = endpointMetadata.ToList() }), []);
+    }
+
+    /// <summary>Runs the filter as MVC does; the status code it sets, or null where it lets the request through.</summary>
+    private async Task<int?> Authorize(string? permission, string? authorization, string? companyId, params object[] endpointMetadata)
+    {
+        var context = Request(authorization, companyId, endpointMetadata);
 
         await (permission == null ? new JWTAuthAttribute() : new JWTAuthAttribute(permission)).OnAuthorizationAsync(context);
 
@@ -100,5 +106,32 @@ public class JWTAuthAttributeTests(DatabaseFixture db)
     public async Task AllowAnonymousEndpoint_PassesWithoutToken()
     {
         Assert.Null(await Authorize("Form.Read", null, null, new AllowAnonymousAttribute()));
+    }
+
+    [Fact]
+    public async Task OneAttributeServingTwoRequestsAtOnce_AnswersEachForItself()
+    {
+        var (companyId, token) = await SignedInMember(DateTimeOffset.UtcNow.AddHours(1), "Form.Read");
+        var attribute = new JWTAuthAttribute("Form.Write");
+        var filterProvider = new ServiceCollection().AddControllers().Services.BuildServiceProvider().GetRequiredService<IFilterProvider>();
+        IAsyncAuthorizationFilter FilterFor(AuthorizationFilterContext request)
+        {
+            var item = new FilterItem(new FilterDescriptor(attribute, FilterScope.Action));
+            filterProvider.OnProvidersExecuting(new FilterProviderContext(request, [item]));
+            return (IAsyncAuthorizationFilter)item.Filter!;
+        }
+
+        for (var attempt = 0; attempt < 10; attempt++) // how the two requests interleave differs from attempt to attempt
+        {
+            var lacking = Request("Bearer " + token, companyId.ToString());
+            var anonymous = Request(null, companyId.ToString());
+
+            var running = FilterFor(lacking).OnAuthorizationAsync(lacking);
+            await FilterFor(anonymous).OnAuthorizationAsync(anonymous);
+            await running;
+
+            Assert.Equal(403, ((IStatusCodeActionResult)lacking.Result!).StatusCode);
+            Assert.Equal(401, ((IStatusCodeActionResult)anonymous.Result!).StatusCode);
+        }
     }
 }

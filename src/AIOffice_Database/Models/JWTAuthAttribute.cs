@@ -14,7 +14,8 @@ namespace AIOffice_Database.Models
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
     public class JWTAuthAttribute :
         Attribute,
-        IAsyncAuthorizationFilter
+        IAsyncAuthorizationFilter,
+        IFilterFactory
     {
         /// <summary>
         /// 需要的權限
@@ -36,6 +37,13 @@ namespace AIOffice_Database.Models
         {
             this._requiredPermission = requiredPermission;
         }
+
+        /// <summary>
+        /// MVC會重複使用屬性實例，每個請求取得自己的副本，欄位才不會被其他請求覆蓋
+        /// </summary>
+        public bool IsReusable => false;
+
+        public IFilterMetadata CreateInstance(IServiceProvider serviceProvider) => (IFilterMetadata)MemberwiseClone();
 
         public async Task OnAuthorizationAsync(AuthorizationFilterContext context)
         {
