@@ -159,6 +159,20 @@ public class RepositoryTests(DatabaseFixture db)
     }
 
     [Fact]
+    public async Task CompanyMember_PermissionAddedToTheLoadedList_IsSaved()
+    {
+        var member = NewMember("u-permissions", "Form.Read");
+        await new CompanyMemberRepository(db.Platform()).CreateAsync(member);
+
+        var platform = db.Platform();
+        (await new CompanyMemberRepository(platform).Read(t => t.CompanyMemberId == member.CompanyMemberId)).Permissions.Add("Form.Write");
+        await platform.SaveChangesAsync();
+
+        var read = await new CompanyMemberRepository(db.Platform()).Read(t => t.CompanyMemberId == member.CompanyMemberId);
+        Assert.Equal(["Form.Read", "Form.Write"], read.Permissions);
+    }
+
+    [Fact]
     public async Task DocumentRepository_ReadsWithFilesAndPublisher()
     {
         var publisher = NewMember("u-document");

@@ -682,7 +682,11 @@ namespace AIOffice_Database.AIOffice_Platform
                             .HasConversion(
                         v => System.Text.Json.JsonSerializer.Serialize(v, (System.Text.Json.JsonSerializerOptions)null),
                         v => System.Text.Json.JsonSerializer.Deserialize<System.Collections.Generic.List<string>>(v,
-                         (System.Text.Json.JsonSerializerOptions)null));
+                         (System.Text.Json.JsonSerializerOptions)null),
+                        new Microsoft.EntityFrameworkCore.ChangeTracking.ValueComparer<System.Collections.Generic.List<string>>(
+                            (c1, c2) => c1.SequenceEqual(c2),
+                            c => c.Aggregate(0, (a, v) => HashCode.Combine(a, v.GetHashCode())),
+                            c => c.ToList()));
 
                 entity.Property(e => e.RoleId)
                     .HasComment("職稱識別項");
