@@ -160,15 +160,15 @@ namespace AIOffice_Database.Models
                     return false;
                 }
 
-                var company = await _platformDB.CompanyMember.FirstOrDefaultAsync(t => t.UserId == _tokenInfo.UserId && t.CompanyId == companyId);
+                var companyMember = await _platformDB.CompanyMember.FirstOrDefaultAsync(t => t.UserId == _tokenInfo.UserId && t.CompanyId == companyId);
 
-                if (company == null)
+                if (companyMember == null)
                 {
                     _context.Result = new ResponseModel<ResultModel<int, object>>(StatusCodes.Status403Forbidden, new ResultModel<int, object>(-1, "沒有權限操作此公司")).ConvertToIActionResult();
                     return false;
                 }
 
-                List<string> permissions = company.Permissions;
+                List<string> permissions = companyMember.Permissions;
 
                 if (permission == "Member")
                 {
