@@ -61,7 +61,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
@@ -75,7 +75,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
@@ -89,7 +89,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }

@@ -56,7 +56,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
@@ -70,7 +70,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
@@ -84,7 +84,7 @@ namespace AIOffice_Database.AIOffice_Platform.Repository
                 await this._dbContext.SaveChangesAsync();
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
                 return false;
             }
